@@ -1,0 +1,10 @@
+using TelteRo.WSE.DataAccessObject.Domain;
+using TelteRo.Util.Message;
+
+namespace TelteRo.WSE.DataAccessObject.Interfaces
+{
+	public interface ITargetDomainArgumentDAO
+	{
+		TelteRo.WSE.DataAccessObject.Domain.TargetDomainArgument[] GetTargetDomainArgByUserAndInfo(string loginId, string targetDomainInfo);
+	}
+}

@@ -1,0 +1,70 @@
+namespace TelteRo.WSE.TellaRel.SOLVOFENQuote {
+    using System.Diagnostics;
+    using System.Web.Services;
+    using System.ComponentModel;
+    using System.Web.Services.Protocols;
+    
+    /// <remarks/>
+    [System.Web.Services.WebServiceBindingAttribute(Name="iTVOrderQuoteSoap", Namespace="http://webservices.solvofen.com/iTVOrderQuote")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class SOLVOFENOrderQuoteProxy : System.Web.Services.Protocols.SoapHttpClientProtocol {
+
+        private const string SUBSCRIBER_ID = "YOUR_SUBSCRIBER_ID";
+        private const string SUBSCRIBER_KEY = "YOUR_SUBSCRIBER_KEY";
+        private const string TRANSACTION_ID_HOST = "GPi";
+
+        public AuthenticationHeader AuthenticationHeaderValue;
+
+        /// <remarks/>
+        public SOLVOFENOrderQuoteProxy() {
+			//set timeout to 5 min for async
+			base.Timeout = 300000;
+			// no config support so hard coding the URL here, config code can be added if desired
+			base.Url = "http://203.0.113.10/iTV/iTVOrderQuote.asmx";
+			
+			this.AuthenticationHeaderValue = new SOLVOFENQuote.AuthenticationHeader();
+			
+			AuthenticationHeaderValue.SubscriberId = SUBSCRIBER_ID;
+			AuthenticationHeaderValue.SubscriberKey = SUBSCRIBER_KEY;
+			AuthenticationHeaderValue.TransactionId = TRANSACTION_ID_HOST;
+        }
+
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("AuthenticationHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://webservices.solvofen.com/iTVOrderQuote/iTVQuoteOrder", RequestNamespace="http://webservices.solvofen.com/iTVOrderQuote", ResponseNamespace="http://webservices.solvofen.com/iTVOrderQuote", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string iTVQuoteOrder(string xmlString) {
+            object[] results = this.Invoke("iTVQuoteOrder", new object[] {
+                        xmlString});
+            return ((string)(results[0]));
+        }
+        
+        public string iTVQuoteOrder(string xmlString, string subscriberId, string subscriberKey, string transactionHost) {
+			this.AuthenticationHeaderValue.SubscriberId = subscriberId;
+			this.AuthenticationHeaderValue.SubscriberKey = subscriberKey;
+			this.AuthenticationHeaderValue.TransactionId = transactionHost + ":" + System.DateTime.Now.Ticks.ToString();
+			return iTVQuoteOrder(xmlString);
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginiTVQuoteOrder(string xmlString, string subscriberId, string subscriberKey, string transactionHost, System.AsyncCallback callback, object asyncState) {
+			this.AuthenticationHeaderValue.SubscriberId = subscriberId;
+			this.AuthenticationHeaderValue.SubscriberKey = subscriberKey;
+			this.AuthenticationHeaderValue.TransactionId = transactionHost + ":" + System.DateTime.Now.Ticks.ToString();
+            return this.BeginInvoke("iTVQuoteOrder", new object[] {
+                        xmlString}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginiTVQuoteOrder(string xmlString, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("iTVQuoteOrder", new object[] {
+                        xmlString}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public string EndiTVQuoteOrder(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((string)(results[0]));
+        }
+    }
+}
