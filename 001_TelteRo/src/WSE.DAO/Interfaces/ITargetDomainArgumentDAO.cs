@@ -1,5 +1,4 @@
 using TelteRo.WSE.DataAccessObject.Domain;
-using TelteRo.Util.Message;
 
 namespace TelteRo.WSE.DataAccessObject.Interfaces
 {
