@@ -24,17 +24,8 @@ namespace TelteRo.Tests
         [Fact]
         public void FactoryWithoutTheKeyThrows()
         {
-            AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = "none.config" };
-            AppDomain domain = AppDomain.CreateDomain("without factory key", null, setup);
-            try
-            {
-                ApplicationException e = Assert.Throws<ApplicationException>(() => domain.DoCallBack(GetFactory));
-                Assert.Equal("No data access object factory defined.", e.Message);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            ApplicationException e = Assert.Throws<ApplicationException>(() => Db.InDomain("none.config", GetFactory));
+            Assert.Equal("No data access object factory defined.", e.Message);
         }
 
         private static void GetFactory()

@@ -19,6 +19,22 @@ namespace TelteRo.Tests
             }
         }
 
+        // Runs the callback in a new application domain with this configuration file, and answers the domain's "answer" data.
+        public static object InDomain(string configurationFile, CrossAppDomainDelegate callback)
+        {
+            AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configurationFile };
+            AppDomain domain = AppDomain.CreateDomain(configurationFile, null, setup);
+            try
+            {
+                domain.DoCallBack(callback);
+                return domain.GetData("answer");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         public static string NewLogin()
         {
             return "u" + Guid.NewGuid().ToString("N").Substring(0, 12);

@@ -17,6 +17,12 @@ namespace TelteRo.Tests
         public const string Wsa = "http://schemas.xmlsoap.org/ws/2004/03/addressing";
         public static readonly string Run = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../run/");
 
+        // A domain "news" of the login, reached from this machine.
+        public static void Domain(string login, string assembly, string type, string method, params string[][] urls)
+        {
+            Db.Scalar("INSERT INTO TargetDomainIP VALUES (@p0, '127.0.0.1')", Db.Domain(login, "news", assembly, type, method, urls));
+        }
+
         public static string MessageId()
         {
             return "<wsa:MessageID>uuid:" + Guid.NewGuid() + "</wsa:MessageID>";

@@ -11,11 +11,9 @@ namespace TelteRo.Tests
         private string login = Db.NewLogin();
         private readonly string payload = Guid.NewGuid().ToString("N");
 
-        private int Domain(string type = "TelteRo.WSE.TellaRel.DataFeedProxy", string assembly = "TelteRo.WSE.TellaRel")
+        private void Domain(string type = "TelteRo.WSE.TellaRel.DataFeedProxy", string assembly = "TelteRo.WSE.TellaRel")
         {
-            int id = Db.Domain(login, "news", assembly, type, "Push", new[] { DataFeed, "feed-1" }, new[] { DataFeed, "feed-2" });
-            Db.Scalar("INSERT INTO TargetDomainIP VALUES (@p0, '127.0.0.1')", id);
-            return id;
+            Gateway.Domain(login, assembly, type, "Push", new[] { DataFeed, "feed-1" }, new[] { DataFeed, "feed-2" });
         }
 
         [Fact]
