@@ -19,7 +19,7 @@ install() {
 }
 
 database() {
-    mysqladmin ping >/dev/null 2>&1 || service mariadb start >/dev/null
+    mysqladmin ping >/dev/null 2>&1 || service mariadb start </dev/null >/dev/null 2>&1
     mysql -e "CREATE DATABASE IF NOT EXISTS telte;
         CREATE USER IF NOT EXISTS 'telte'@'localhost' IDENTIFIED BY 'telte';
         GRANT ALL ON telte.* TO 'telte'@'localhost';"
@@ -41,8 +41,12 @@ start() {
     cp 005_InternalTools/src/WebService.InternalTools/{Gateway.asmx,Web.config} "$RUN/site/"
     cp 005_InternalTools/bin/Debug/net48/*.dll "$RUN/site/bin/"
     cp -r stubs/services "$RUN/stubs"
-    (cd "$RUN/site" && setsid fastcgi-mono-server4 /applications=/:"$RUN/site" /socket=tcp:127.0.0.1:9000 >"$RUN/logs/gateway.out" 2>&1 &)
-    (cd "$RUN/stubs" && setsid fastcgi-mono-server4 /applications=/stubs:"$RUN/stubs" /socket=tcp:127.0.0.1:9001 >"$RUN/logs/stubs.out" 2>&1 &)
+    # the gateway's relative log paths (Web.config) are taken from its working folder, run/site
+    cd "$RUN/site"
+    setsid fastcgi-mono-server4 /applications=/:"$RUN/site" /socket=tcp:127.0.0.1:9000 </dev/null >"$RUN/logs/gateway.out" 2>&1 &
+    cd "$RUN/stubs"
+    setsid fastcgi-mono-server4 /applications=/stubs:"$RUN/stubs" /socket=tcp:127.0.0.1:9001 </dev/null >"$RUN/logs/stubs.out" 2>&1 &
+    cd "$ROOT"
     cat > "$RUN/nginx.conf" <<CONF
 pid $RUN/nginx.pid;
 error_log $RUN/logs/nginx.log;
@@ -56,7 +60,7 @@ http {
     }
 }
 CONF
-    nginx -p "$RUN" -c "$RUN/nginx.conf" -e "$RUN/logs/nginx.log"
+    nginx -p "$RUN" -c "$RUN/nginx.conf" -e "$RUN/logs/nginx.log" </dev/null >/dev/null 2>&1
     for i in $(seq 60); do
         curl -sf -o /dev/null http://127.0.0.1:8080/Gateway.asmx && curl -sf -o /dev/null http://127.0.0.1:8080/stubs/DataFeed.asmx && return 0
         sleep 2
@@ -68,6 +72,6 @@ CONF
 case "$1" in
     start) start ;;
     stop) stop ;;
-    test) start; dotnet test -nologo ;;
+    test) start; trap stop EXIT; dotnet test -nologo ;;
     *) echo "usage: $0 start|stop|test" >&2; exit 2 ;;
 esac
