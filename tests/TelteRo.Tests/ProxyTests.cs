@@ -79,7 +79,7 @@ namespace TelteRo.Tests
         public void OnAirPollsTryThreeTimesThenAnswerInconclusive()
         {
             string trace = Gateway.Run + "logs/trace.log";
-            long before = new FileInfo(trace).Length;
+            long before = File.Exists(trace) ? new FileInfo(trace).Length : 0;
             Assert.Equal("GE100: Recived message properly.  Destination service handling inconclusive.",
                 Route("TelteRo.WSE.GalroRia.GWOnAirPollsAPI", "SpawnOnAirPoll", "http://127.0.0.1:9/GWOnAirPollsAPI.asmx"));
             using (FileStream file = new FileStream(trace, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

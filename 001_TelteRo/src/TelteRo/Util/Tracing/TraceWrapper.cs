@@ -10,13 +10,11 @@ namespace TelteRo.Util.Tracing
 		public static void TraceError(string message)
 		{
 			Trace.TraceError(message);
-			Trace.Flush();
 		}
 
 		public static void TraceInfo(string message)
 		{
 			Trace.TraceInformation(message);
-			Trace.Flush();
 		}
 	}
 }
