@@ -39,8 +39,12 @@ namespace Microsoft.Web.Services2.Security
                             signature.SignatureOptions |= SignatureOptions.IncludeSoapBody;
                     Elements.Add(signature);
                 }
-                else if (element.LocalName == "EncryptedKey" && Referenced(element) is X509SecurityToken)
-                    Elements.Add(new EncryptedData { SecurityToken = Referenced(element) });
+                else if (element.LocalName == "EncryptedKey")
+                {
+                    SecurityToken token = Referenced(element);
+                    if (token is X509SecurityToken)
+                        Elements.Add(new EncryptedData { SecurityToken = token });
+                }
             }
         }
 

@@ -59,10 +59,11 @@ namespace Microsoft.Web.Services2.Messaging
         private void Receive()
         {
             SoapEnvelope envelope = Envelope(true);
-            XmlNode manager = Section().SelectSingleNode("security/securityTokenManager/@type");
+            XmlNode managerType = Section().SelectSingleNode("security/securityTokenManager/@type");
+            UsernameTokenManager manager = managerType == null ? null : (UsernameTokenManager)Create(managerType.Value);
             foreach (SecurityToken token in envelope.Context.Security.Tokens)
                 if (token is UsernameToken && manager != null)
-                    ((UsernameTokenManager)Create(manager.Value)).VerifyToken((UsernameToken)token);
+                    manager.VerifyToken((UsernameToken)token);
             foreach (XmlAttribute filter in Section().SelectNodes("filters/input/add/@type"))
                 ((SoapInputFilter)Create(filter.Value)).ProcessMessage(envelope);
             RequestSoapContext.Current = envelope.Context;
