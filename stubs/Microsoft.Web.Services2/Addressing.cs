@@ -7,9 +7,7 @@ namespace Microsoft.Web.Services2.Addressing
     public class AddressingHeaders
     {
         public const string WsaNamespace = "http://schemas.xmlsoap.org/ws/2004/03/addressing";
-        public const string Anonymous = WsaNamespace + "/role/anonymous";
 
-        public EndpointReference From { get; set; }
         public EndpointReference ReplyTo { get; set; }
         public EndpointReference FaultTo { get; set; }
         public MessageID MessageID { get; set; }
@@ -23,8 +21,7 @@ namespace Microsoft.Web.Services2.Addressing
             XmlElement id = header["MessageID", WsaNamespace];
             if (id != null)
                 headers.MessageID = new MessageID { Value = new Uri(id.InnerText.Trim()) };
-            headers.From = EndpointReference.Read(header["From", WsaNamespace]);
-            headers.ReplyTo = EndpointReference.Read(header["ReplyTo", WsaNamespace]) ?? new EndpointReference(new Uri(Anonymous));
+            headers.ReplyTo = EndpointReference.Read(header["ReplyTo", WsaNamespace]);
             headers.FaultTo = EndpointReference.Read(header["FaultTo", WsaNamespace]);
             return headers;
         }
@@ -42,11 +39,9 @@ namespace Microsoft.Web.Services2.Addressing
         public EndpointReference(Uri address)
         {
             Address = new Address { Value = address };
-            TransportAddress = address;
         }
 
         public Address Address { get; private set; }
-        public Uri TransportAddress { get; private set; }
 
         public static EndpointReference Read(XmlElement element)
         {

@@ -24,6 +24,8 @@ namespace TelteRo.Tests
                 Gateway.MessageId() + Gateway.Endpoint("From", "http://127.0.0.1/client") + Gateway.Endpoint("ReplyTo", Gateway.Stubs + "Addressing.asmx"));
             Assert.Equal("DataFeed.Push(" + payload + ", feed-1)DataFeed.Push(" + payload + ", feed-2)", answer);
             Assert.Contains("Addressing.ProcessReply(" + answer + ")", Gateway.Calls(payload));
+            // without ReplyTo it is only answered; the sender's IP is the connection's, whatever From names
+            Assert.Equal(answer, Gateway.Route(login, "secret", "news", payload, Gateway.MessageId() + Gateway.Endpoint("From", "http://client.example/")));
         }
 
         [Fact]
@@ -35,8 +37,8 @@ namespace TelteRo.Tests
             Assert.Equal("GE03: Invalid Username", Gateway.Route(Db.NewLogin(), "secret", "news", payload));
             Assert.Equal("GE08: Missing Target Domain", Gateway.Route(login, "secret", null, payload));
             Assert.Equal("GE07: Invalid Target Domain", Gateway.Route(login, "secret", "sport", payload));
-            Assert.Equal("GE05: Invalid IP Address", Gateway.Route(login, "secret", "news", payload,
-                Gateway.MessageId() + Gateway.Endpoint("From", "http://10.0.0.9/client")));
+            Db.Scalar("UPDATE TargetDomainIP SET IPAddress = '10.0.0.9' WHERE TargetDomainId IN (SELECT TargetDomainId FROM TargetDomain JOIN Contact USING (ContactId) WHERE LoginId = @p0)", login);
+            Assert.Equal("GE05: Invalid IP Address", Gateway.Route(login, "secret", "news", payload));
             Assert.DoesNotContain("DataFeed.Push", Gateway.Calls(payload));
             Assert.Contains("Addressing.ProcessFault(GE02: Invalid Password)", Gateway.Calls("GE02"));
         }
@@ -55,8 +57,8 @@ namespace TelteRo.Tests
         public void MessageWithoutAddressingIsCheckedUnderItsTimestamp()
         {
             Domain();
-            // no From header to check the sender's IP against: the error is found under the Timestamp's Id
-            Assert.Equal("GE05: Invalid IP Address", Gateway.Route(login, "secret", "news", payload, "", "<wsu:Timestamp wsu:Id='ts-" + payload + "'/>"));
+            // no MessageID: the error is found under the Timestamp's Id
+            Assert.Equal("GE08: Missing Target Domain", Gateway.Route(login, "secret", null, payload, "", "<wsu:Timestamp wsu:Id='ts-" + payload + "'/>"));
         }
 
         [Fact]

@@ -146,7 +146,7 @@ namespace TelteRo.WSE.InternalTools.Filters
         {
             try
             {
-                String fromIP = ((EndpointReference)context.Addressing.From).TransportAddress.Host;
+                String fromIP = System.Web.HttpContext.Current.Request.UserHostAddress;
 
                 SecurityHelper.ValidateIPAddress(fromIP, username, td);
             }

@@ -24,7 +24,7 @@ namespace TelteRo.WSE.InternalTools.Helpers
 
             replyEndpoint = (EndpointReference)context.Addressing.ReplyTo;
 
-            if(replyEndpoint.Address.Value.AbsolutePath.ToLower().IndexOf("anonymous") < 0)
+            if(replyEndpoint != null && replyEndpoint.Address.Value.AbsolutePath.ToLower().IndexOf("anonymous") < 0)
             {
                 addrProxy = new AddressingProxyWse(replyEndpoint.Address.Value.AbsoluteUri);
                 addrProxy.ProcessReply(returnstring);
