@@ -21,7 +21,7 @@ namespace TelteRo.WSE.TellaRel.SOLVOFENQuote {
 			//set timeout to 5 min for async
 			base.Timeout = 300000;
 			// no config support so hard coding the URL here, config code can be added if desired
-			base.Url = "http://203.0.113.10/iTV/iTVOrderQuote.asmx";
+			base.Url = "https://203.0.113.10/iTV/iTVOrderQuote.asmx";
 			
 			this.AuthenticationHeaderValue = new SOLVOFENQuote.AuthenticationHeader();
 			

@@ -20,7 +20,7 @@ namespace TelteRo.WSE.TellaRel.SOLVOFENSubmit {
 			//set timeout to 5 min for async
 			base.Timeout = 300000;
 			// no config support so hard coding the URL here, config code can be added if desired
-			base.Url = "http://203.0.113.10/iTV/iTVOrderSubmit.asmx";
+			base.Url = "https://203.0.113.10/iTV/iTVOrderSubmit.asmx";
 			
 			this.AuthenticationHeaderValue = new SOLVOFENSubmit.AuthenticationHeader();
 			
