@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using MySqlConnector;
 using TelteRo.WSE.DataAccessObject.Abstract;
 using TelteRo.WSE.DataAccessObject.Domain;
 using TelteRo.WSE.DataAccessObject.Exceptions;
@@ -67,6 +68,12 @@ namespace TelteRo.Tests
             Assert.Throws<FinderException>(() => factory.GetTargetDomainDAO().GetTargetDomainByUserAndInfo(login, "Sport"));
             // the database compares without case, the DAO with it
             Assert.Throws<FinderException>(() => factory.GetTargetDomainDAO().GetTargetDomainByUserAndInfo(login, "NEWS"));
+        }
+
+        [Fact]
+        public void TargetDomainLookupThrowsTheDatabaseError()
+        {
+            Assert.Throws<MySqlException>(() => new TargetDomainDbDAO("Server=127.0.0.1;Port=1").GetTargetDomainByUserAndInfo(login, "News"));
         }
 
         [Fact]

@@ -50,6 +50,7 @@ namespace TelteRo.WSE.DatabaseDAO
             catch(Exception e)
             {
                 System.Console.WriteLine(e.ToString());
+                throw;
             }
             
             if(table.Rows.Count == 0)
