@@ -57,7 +57,7 @@ namespace TelteRo.Tests
         public void MessageWithoutAddressingIsCheckedUnderItsTimestamp()
         {
             Domain();
-            // no MessageID: the error is found under the Timestamp's Id
+            // no addressing headers: the error is found under the Timestamp's Id
             Assert.Equal("GE08: Missing Target Domain", Gateway.Route(login, "secret", null, payload, "", "<wsu:Timestamp wsu:Id='ts-" + payload + "'/>"));
         }
 
