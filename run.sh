@@ -23,7 +23,7 @@ database() {
     mysql -e "CREATE DATABASE IF NOT EXISTS telte;
         CREATE USER IF NOT EXISTS 'telte'@'localhost' IDENTIFIED BY 'telte';
         GRANT ALL ON telte.* TO 'telte'@'localhost';"
-    mysql telte < 002_DatabaseDAO/schema.sql
+    mysql telte < TelteRo.WSE.DatabaseDAO/schema.sql
 }
 
 stop() {
@@ -38,8 +38,8 @@ start() {
     stop
     rm -rf "$RUN/site" "$RUN/stubs"
     mkdir -p "$RUN/site/bin" "$RUN/logs"
-    cp 005_InternalTools/src/WebService.InternalTools/{Gateway.asmx,Web.config} "$RUN/site/"
-    cp 005_InternalTools/bin/Debug/net48/*.dll "$RUN/site/bin/"
+    cp TelteRo.WSE.InternalTools/{Gateway.asmx,Web.config} "$RUN/site/"
+    cp TelteRo.WSE.InternalTools/bin/Debug/net48/*.dll "$RUN/site/bin/"
     cp -r stubs/services "$RUN/stubs"
     # the gateway's relative log paths (Web.config) are taken from its working folder, run/site
     cd "$RUN/site"
