@@ -23,14 +23,12 @@ namespace TelteRo.WSE.DatabaseDAO
 
         public string GetPasswordForUsername(string loginId)
         {
-            Contact c = GetContactFromDb(loginId);
-            return c.Password;
+            return GetContactFromDb(loginId).Password;
         }
 
         public Contact GetContactByContactId(int contactId)
         {
-            Contact c = GetContactFromDb(contactId);
-            return c;
+            return GetContactFromDb(contactId);
         }
 
         public Contact GetContactByLoginId(string loginId)

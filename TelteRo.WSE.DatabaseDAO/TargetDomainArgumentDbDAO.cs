@@ -13,7 +13,7 @@ namespace TelteRo.WSE.DatabaseDAO
 
 		public TargetDomainArgumentDbDAO()
 		{
-			m_Connection = ConfigurationSettings.AppSettings["TelteRo.WSE.DatabaseDAO.Connection"];
+			m_Connection = ConfigurationSettings.AppSettings[DatabaseDAOConstants.CONNECTION_KEY];
 		}
 
 		public TargetDomainArgument[] GetTargetDomainArgByUserAndInfo(string loginId,
@@ -29,28 +29,28 @@ namespace TelteRo.WSE.DatabaseDAO
 			sqlParams[0] = new SqlParameter("@LoginId", loginId);
 			sqlParams[1] = new SqlParameter("@TargetDomainInfo", targetDomainInfo);
 
-			DataTable dtTemp = SqlHelper.ExecuteDataset(m_Connection,
+			DataTable table = SqlHelper.ExecuteDataset(m_Connection,
 				CommandType.StoredProcedure,
-				"GatewayTargetDomainArgSelect_ByLoginAndInfo",
+				DatabaseDAOConstants.SP_TARGETDOMAINARG_BY_LOGININFO,
 				sqlParams).Tables[0];
 
-			if (dtTemp.Rows.Count == 0)
+			if (table.Rows.Count == 0)
 				return null;
 
-			TargetDomainArgument[] arrReturn = new TargetDomainArgument[dtTemp.Rows.Count];
-			for (int i=0;i<dtTemp.Rows.Count;i++)
+			TargetDomainArgument[] arguments = new TargetDomainArgument[table.Rows.Count];
+			for (int i=0;i<table.Rows.Count;i++)
 			{
-				DataRow drCurrent = dtTemp.Rows[i];
+				DataRow drCurrent = table.Rows[i];
 
 				TargetDomainArgument objTargetDomainArg = new TargetDomainArgument();
 				objTargetDomainArg.TargetDomainId = (int)drCurrent["TargetDomainId"];
 				objTargetDomainArg.ArgumentIndex = (int)drCurrent["ArgumentIndex"];
 				objTargetDomainArg.ArgumentValue = (string)drCurrent["ArgumentValue"];
 
-				arrReturn[i] = objTargetDomainArg;
+				arguments[i] = objTargetDomainArg;
 			}
 
-			return arrReturn;
+			return arguments;
 		}
 	}
 }

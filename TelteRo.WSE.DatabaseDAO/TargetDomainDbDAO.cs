@@ -13,9 +13,9 @@ namespace TelteRo.WSE.DatabaseDAO
     {
         private String m_Connection;
 
-        public TargetDomainDbDAO(String unitTestConnectionKey)
+        public TargetDomainDbDAO(String connectionString)
         {
-            m_Connection = unitTestConnectionKey;
+            m_Connection = connectionString;
         }
 
         public TargetDomainDbDAO()
@@ -28,8 +28,7 @@ namespace TelteRo.WSE.DatabaseDAO
 
         public TargetDomain GetTargetDomainByUserAndInfo(string username, string targetDomainInfo)
         {
-            TargetDomain tdomain = GetTargetDomainFromDb(username,targetDomainInfo);
-            return tdomain;
+            return GetTargetDomainFromDb(username,targetDomainInfo);
         }
 
         #endregion

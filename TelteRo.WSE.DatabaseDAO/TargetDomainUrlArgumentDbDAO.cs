@@ -13,9 +13,9 @@ namespace TelteRo.WSE.DatabaseDAO
     {
         private String m_Connection;
 
-        public TargetDomainUrlArgumentDbDAO(String unitTestConnectionKey)
+        public TargetDomainUrlArgumentDbDAO(String connectionString)
         {
-            m_Connection = unitTestConnectionKey;
+            m_Connection = connectionString;
         }
 
         public TargetDomainUrlArgumentDbDAO()
