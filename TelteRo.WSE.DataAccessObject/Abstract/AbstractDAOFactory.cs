@@ -40,9 +40,9 @@ namespace TelteRo.WSE.DataAccessObject.Abstract
 			
 			try 
 			{
-				int x = daoFactoryClassName.LastIndexOf(".");
+				int lastDot = daoFactoryClassName.LastIndexOf(".");
 				AssemblyName an = new AssemblyName();
-                an.Name = daoFactoryClassName.Substring(0, x);
+                an.Name = daoFactoryClassName.Substring(0, lastDot);
 				Assembly assem = Assembly.Load(an);
 
 				daoFactory = assem.GetType(daoFactoryClassName);

@@ -4,6 +4,6 @@ namespace TelteRo.WSE.DataAccessObject.Interfaces
 {
 	public interface ITargetDomainArgumentDAO
 	{
-		TelteRo.WSE.DataAccessObject.Domain.TargetDomainArgument[] GetTargetDomainArgByUserAndInfo(string loginId, string targetDomainInfo);
+		TargetDomainArgument[] GetTargetDomainArgByUserAndInfo(string loginId, string targetDomainInfo);
 	}
 }
