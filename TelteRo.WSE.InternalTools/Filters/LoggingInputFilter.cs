@@ -35,8 +35,7 @@ namespace TelteRo.WSE.InternalTools.Filters
                 m_LoggingQueue.Enqueue(envelope);
 
                 LogMessageDel del = new LogMessageDel(LogMessage);
-                AsyncCallback ac = new AsyncCallback(FinishLogging);
-                IAsyncResult ar = del.BeginInvoke(ac, del);
+                del.BeginInvoke(new AsyncCallback(FinishLogging), del);
             }
             catch (Exception e)
             {
@@ -69,7 +68,7 @@ namespace TelteRo.WSE.InternalTools.Filters
                         String InputLoggingFile = ConfigurationSettings.AppSettings["TelteRo.WSE.InternalTools.InputLoggingFile"];
 
                         StreamWriter sw;
-                        String tempstr = DateTime.UtcNow.ToString("MM/dd/yyyy hh:mm:ss.fff tt");
+                        String timestamp = DateTime.UtcNow.ToString("MM/dd/yyyy hh:mm:ss.fff tt");
                         if (File.Exists(InputLoggingFile) &&
                             (new FileInfo(InputLoggingFile)).Length > MAX_INPUTFILE_SIZE)
                         {
@@ -83,7 +82,7 @@ namespace TelteRo.WSE.InternalTools.Filters
                         envStr = envStr.Replace("\n", "");
                         envStr = envStr.Replace("\r", "");
 
-                        sw.WriteLine(tempstr + " : " + envStr);
+                        sw.WriteLine(timestamp + " : " + envStr);
                         sw.Close();
                     }
                 }

@@ -22,7 +22,7 @@ namespace TelteRo.WSE.InternalTools.Helpers
             EndpointReference replyEndpoint;
             AddressingProxyWse addrProxy;
 
-            replyEndpoint = (EndpointReference)context.Addressing.ReplyTo;
+            replyEndpoint = context.Addressing.ReplyTo;
 
             if(replyEndpoint != null && replyEndpoint.Address.Value.AbsolutePath.ToLower().IndexOf("anonymous") < 0)
             {
@@ -36,7 +36,7 @@ namespace TelteRo.WSE.InternalTools.Helpers
             EndpointReference faultEndpoint;
             AddressingProxyWse faultProxy;
 
-            faultEndpoint = (EndpointReference)context.Addressing.FaultTo;
+            faultEndpoint = context.Addressing.FaultTo;
 
             if (faultEndpoint != null)
             {

@@ -78,10 +78,9 @@ namespace TelteRo.WSE.InternalTools.Helpers
         {
             AssemblyName assemblyName = new AssemblyName();
             assemblyName.Name = td.ProxyAssembly;
-            Assembly sampleAssembly = Assembly.Load(assemblyName);
-            Type type = (Type)sampleAssembly.GetType(td.ProxyType);
-            object obj = type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, new object[0]);
-            return (HttpWebClientProtocol)obj;
+            Assembly proxyAssembly = Assembly.Load(assemblyName);
+            Type type = proxyAssembly.GetType(td.ProxyType);
+            return (HttpWebClientProtocol)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, new object[0]);
         }
     }
 }

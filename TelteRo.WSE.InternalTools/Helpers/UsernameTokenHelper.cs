@@ -17,42 +17,42 @@ namespace TelteRo.WSE.InternalTools.Helpers
         {
         }
 
-        protected override String AuthenticateToken(UsernameToken userName)
+        protected override String AuthenticateToken(UsernameToken token)
         {
 
-            if (userName == null)
+            if (token == null)
             {
                 throw new System.ArgumentNullException();
             }
 
-            CheckPassword(userName);
-            return userName.Password;
+            CheckPassword(token);
+            return token.Password;
 
         }
 
         private String LookUpPassword(String username)
         {
-            String tempstr = AbstractDAOFactory.GetDAOFactory().GetContactDAO().GetPasswordForUsername(username);
+            String password = AbstractDAOFactory.GetDAOFactory().GetContactDAO().GetPasswordForUsername(username);
 
-            if (tempstr.Length == 0)
+            if (password.Length == 0)
                 throw new System.Security.SecurityException("No password found in database for username");
 
-            return tempstr;
+            return password;
         }
 
-        private void CheckPassword(UsernameToken userName)
+        private void CheckPassword(UsernameToken token)
         {
             try
             {
-                if (userName.Password != LookUpPassword(userName.Username))
+                if (token.Password != LookUpPassword(token.Username))
                 {
-                    SecurityHelper.AddError(userName.Id, TelteRo.WSE.InternalTools.Constants.ErrorCodes.PASSWORD);
+                    SecurityHelper.AddError(token.Id, TelteRo.WSE.InternalTools.Constants.ErrorCodes.PASSWORD);
                 }
             }
             catch (Exception e)
             {
                 TraceWrapper.TraceError(e.ToString());
-                SecurityHelper.AddError(userName.Id, TelteRo.WSE.InternalTools.Constants.ErrorCodes.USERNAME);
+                SecurityHelper.AddError(token.Id, TelteRo.WSE.InternalTools.Constants.ErrorCodes.USERNAME);
             }
         }
 
