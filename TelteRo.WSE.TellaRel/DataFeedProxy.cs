@@ -1,8 +1,3 @@
-using System.Diagnostics;
-using System.Web.Services;
-using System.ComponentModel;
-using System.Web.Services.Protocols;
-
 namespace TelteRo.WSE.TellaRel {
     using System.Diagnostics;
     using System.Web.Services;

@@ -42,8 +42,7 @@ namespace TelteRo.WSE.TellaRel.SOLVOFENSubmit {
 			this.AuthenticationHeaderValue.SubscriberId = subscriberId;
 			this.AuthenticationHeaderValue.SubscriberKey = subscriberKey;
 			this.AuthenticationHeaderValue.TransactionId = transactionHost + ":" + System.DateTime.Now.Ticks.ToString();
-			string requestResults = this.iTVSubmitOrder(xmlString);
-			return requestResults;
+			return this.iTVSubmitOrder(xmlString);
         }
 
         /// <remarks/>
